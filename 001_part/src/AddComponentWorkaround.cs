@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static class AddComponentWorkaround {
+	public static Component AddComponent_(this GameObject go, Type type) {
+		CheckIsValid(go, type);
+		return go.AddComponent(type);
+	}
+
+    public static T AddComponent_<T>(this GameObject go) where T : Component {
+		CheckIsValid(go, typeof(T));
+        return go.AddComponent<T>();
+    }
+
+	private static void CheckIsValid(GameObject go, Type type) {
+		// IsSubclassOf excludes the type itself, so UIBehaviour needs its own equality test.
+		bool isRect0 = type == typeof (RectTransform) || type == typeof (UIBehaviour) || type.IsSubclassOf (typeof (UIBehaviour));
+		// True when the object already has a RectTransform.
+		bool isRect = go.GetComponent<RectTransform> () != null;
+	}
+
+}
