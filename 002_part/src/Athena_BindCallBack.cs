@@ -60,6 +60,7 @@ public class Athena_BindCallBack : MonoBehaviour
             // Every special-call result is treated as price information for ShopManager.
             Singleton<ShopManager>.singleton.RefreashProductPriceInfo(result);
         });
+        AthenaSDK.getInstance().Init(new Athena_Callback(), name);
     }
 
     public void CallBack(string msg)

@@ -49,8 +49,7 @@ public class HeyZapImpl
 
     public static void FetchAd()
     {
-        // This fetches an interstitial ad, while IsAvailable and ShowAd use the incentivized ad.
-        HZInterstitialAd.Fetch();
+        HZIncentivizedAd.Fetch();
     }
 
     public static void ShowAd()
