@@ -65,3 +65,53 @@ public class StartUpChainTest
         Assert.Equal(new[] { "login ", "otherFunction gem_60,gem_300,gem_980,gem_1980", "enterGame " + role.Replace("20001", "10001"), "enterMainMenu " }, Scene.SdkCalls());
     }
 }
+
+public class CallbackTest
+{
+    [Fact]
+    public void EachResultReachesItsSuperSDKImplEvent()
+    {
+        Scene.Start();
+        List<string> events = new List<string>();
+        SuperSDKImpl.LoginSuccessEvent += () => events.Add("login " + Athena_Variable.user_id);
+        SuperSDKImpl.LoginFailedEvent += () => events.Add("login failed");
+        SuperSDKImpl.PaySuccessEvent += (orderId, productId, amount) => events.Add("paid " + orderId + " " + productId + " " + amount);
+        SuperSDKImpl.PayFailedEvent += () => events.Add("pay failed");
+        SuperSDKImpl.LogoutEvent += () => events.Add("logout, data left: " + GameData.getInstance().dic.Count);
+        SuperSDKImpl.ExceptionEvent += (code, msg) => events.Add("exception " + code);
+
+        string ticket = Convert.ToBase64String(Encoding.UTF8.GetBytes("{\"osdk_user_id\":\"u42\"}"));
+        Scene.Send("login", "{\"code\":1,\"msg\":\"\",\"data\":{\"osdk_ticket\":\"" + ticket + "\"}}");
+        Scene.Send("login", "{\"code\":1,\"msg\":\"\",\"data\":{\"osdk_ticket\":null}}");
+        Scene.Send("login", "{\"code\":0,\"msg\":\"\"}");
+        foreach (string pay in new[] { "pay", "egamePay", "mobilePay", "mobilemmPay", "unicomPay" })
+        {
+            Scene.Send(pay, "{\"code\":1,\"msg\":\"\",\"data\":{\"orderId\":\"o1\",\"productId\":\"gem_60\",\"amount\":6}}");
+        }
+        Scene.Send("pay", "{\"code\":0,\"msg\":\"\"}");
+        GameData.getInstance().dic["gold"] = 10;
+        Scene.Send("logout", "{\"code\":0}");
+        Assert.True(GameData.getInstance().dic.ContainsKey("gold"));
+        Scene.Send("logout", "{\"code\":1}");
+        AthenaSDK.getInstance().Invoke("platform", "noSuchFunction", null);
+        Scene.Send("noSuchFunction", "{\"code\":1}");
+        Assert.Empty(Scene.log.FindAll(l => l.StartsWith("Exception ")));
+        Scene.Send("init", "not json");
+        Assert.StartsWith("Exception ", Scene.log[Scene.log.Count - 1]);
+
+        string paid = "paid o1 gem_60 6";
+        Assert.Equal(new[] { "login u42", "login u42", "login failed", paid, paid, paid, paid, paid, "pay failed", "logout, data left: 0", "exception 404" }, events);
+    }
+
+    [Fact]
+    public void ExitQuitsOnlyOnSuccess()
+    {
+        Scene.Start();
+        Scene.Send("exit", "{\"code\":0}");
+        Assert.False(Application.quitCalled);
+        Scene.Send("exit", "{\"code\":1}");
+        Assert.True(Application.quitCalled);
+        Assert.Equal(new[] { "exitGame " }, Scene.SdkCalls());
+        Application.quitCalled = false;
+    }
+}
