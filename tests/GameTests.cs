@@ -115,3 +115,23 @@ public class CallbackTest
         Application.quitCalled = false;
     }
 }
+
+public class HeyZapImplTest
+{
+    [Fact]
+    public void AFetchedRewardedVideoShowsOnce()
+    {
+        List<string> events = new List<string>();
+        HeyZapImpl.ShowAdVideoEvent += () => events.Add("show");
+        HeyZapImpl.FinishAdVideoEvent += () => events.Add("finish");
+        HeyZapImpl.Init("test");
+        Assert.False(HeyZapImpl.IsAvailable());
+        HeyZapImpl.ShowAd();
+        Assert.Empty(events);
+        HeyZapImpl.FetchAd();
+        Assert.True(HeyZapImpl.IsAvailable());
+        HeyZapImpl.ShowAd();
+        Assert.Equal(new[] { "show", "finish" }, events);
+        Assert.False(HeyZapImpl.IsAvailable());
+    }
+}
