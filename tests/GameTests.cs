@@ -135,3 +135,25 @@ public class HeyZapImplTest
         Assert.False(HeyZapImpl.IsAvailable());
     }
 }
+
+public class OutLogManagerTest
+{
+    [Fact]
+    public void ScreenShowsTheThirtyNewestLinesNewestFirstInRed()
+    {
+        Scene.Start();
+        for (int i = 0; i < 40; i++) Debug.Log("line " + i);
+        Player.Run(0.02f);
+        Assert.Equal(30, Player.screen.Count);
+        Assert.Matches(@"^RGBA\(1\.000, 0\.000, 0\.000, 1\.000\): \d+\.\d{4}:\[Log\]line 39$", Player.screen[0]);
+        Assert.EndsWith("]line 10", Player.screen[29]);
+
+        Scene.Send("init", "not json");
+        Player.Run(0.02f);
+        Assert.Matches(@"(?s):\[Exception\]\w+: .+------------------.*\bat ", Player.screen[0]);
+
+        GameObject.Find("OutLogManager").GetComponent<OutLogManager>().ClearScreenLog();
+        Player.Run(0.02f);
+        Assert.Empty(Player.screen);
+    }
+}
