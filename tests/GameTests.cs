@@ -157,3 +157,25 @@ public class OutLogManagerTest
         Assert.Empty(Player.screen);
     }
 }
+
+public class AddComponentWorkaroundTest
+{
+    class Plain : MonoBehaviour { }
+
+    class Widget : UIBehaviour { }
+
+    [Fact]
+    public void UIComponentNeedsARectTransform()
+    {
+        GameObject plain = new GameObject("plain");
+        Assert.NotNull(plain.AddComponent_<Plain>());
+        Assert.Throws<ArgumentException>(() => plain.AddComponent_(typeof(RectTransform)));
+        Assert.Throws<ArgumentException>(() => plain.AddComponent_<Widget>());
+        Assert.Null(plain.GetComponent<RectTransform>());
+        Assert.Null(plain.GetComponent<Widget>());
+
+        GameObject ui = new GameObject("ui");
+        ui.AddComponent<RectTransform>();
+        Assert.NotNull(ui.AddComponent_<Widget>());
+    }
+}

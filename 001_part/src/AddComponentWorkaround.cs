@@ -18,6 +18,8 @@ public static class AddComponentWorkaround {
 		bool isRect0 = type == typeof (RectTransform) || type == typeof (UIBehaviour) || type.IsSubclassOf (typeof (UIBehaviour));
 		// True when the object already has a RectTransform.
 		bool isRect = go.GetComponent<RectTransform> () != null;
+		if (isRect0 && !isRect)
+			throw new ArgumentException ("Can't add the UI component " + type + " to " + go.name + ", which has no RectTransform");
 	}
 
 }
