@@ -17,6 +17,11 @@ public class OutLogManager : MonoBehaviour {
       Debug.Log("Hello, I am Cytera Log!"); 
     }
 
+    void OnDestroy()
+    {
+        Application.logMessageReceived -= HandleLog;
+    }
+
     void OnGUI()
     {
         WriteScreenLog();
