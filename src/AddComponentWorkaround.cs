@@ -15,10 +15,10 @@ public static class AddComponentWorkaround {
 
 	private static void CheckIsValid(GameObject go, Type type) {
 		// IsSubclassOf excludes the type itself, so UIBehaviour needs its own equality test.
-		bool isRect0 = type == typeof (RectTransform) || type == typeof (UIBehaviour) || type.IsSubclassOf (typeof (UIBehaviour));
+		bool isUIComponent = type == typeof (RectTransform) || type == typeof (UIBehaviour) || type.IsSubclassOf (typeof (UIBehaviour));
 		// True when the object already has a RectTransform.
-		bool isRect = go.GetComponent<RectTransform> () != null;
-		if (isRect0 && !isRect)
+		bool hasRectTransform = go.GetComponent<RectTransform> () != null;
+		if (isUIComponent && !hasRectTransform)
 			throw new ArgumentException ("Can't add the UI component " + type + " to " + go.name + ", which has no RectTransform");
 	}
 
