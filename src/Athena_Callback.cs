@@ -11,7 +11,7 @@ public class Athena_Callback : ICallBackManager
     /// <summary>
     /// Filled on the first platform callback. All pay variants share handler 4.
     /// </summary>
-    static Dictionary<string, int> stringToEnum;
+    static Dictionary<string, int> funcNameToHandler;
 
     /// <summary>
     /// 回调函数
@@ -35,25 +35,25 @@ public class Athena_Callback : ICallBackManager
         {
             if (funcName != null)
             {
-                if (stringToEnum == null)
+                if (funcNameToHandler == null)
                 {
-                    stringToEnum = new Dictionary<string, int>(10);
-                    stringToEnum.Add("init", 0);
-                    stringToEnum.Add("login", 1);
-                    stringToEnum.Add("logout", 2);
-                    stringToEnum.Add("exit", 3);
-                    stringToEnum.Add("pay", 4);
-                    stringToEnum.Add("egamePay", 4);
-                    stringToEnum.Add("mobilePay", 4);
-                    stringToEnum.Add("mobilemmPay", 4);
-                    stringToEnum.Add("unicomPay", 4);
-                    stringToEnum.Add("otherFunction", 5);
+                    funcNameToHandler = new Dictionary<string, int>(10);
+                    funcNameToHandler.Add("init", 0);
+                    funcNameToHandler.Add("login", 1);
+                    funcNameToHandler.Add("logout", 2);
+                    funcNameToHandler.Add("exit", 3);
+                    funcNameToHandler.Add("pay", 4);
+                    funcNameToHandler.Add("egamePay", 4);
+                    funcNameToHandler.Add("mobilePay", 4);
+                    funcNameToHandler.Add("mobilemmPay", 4);
+                    funcNameToHandler.Add("unicomPay", 4);
+                    funcNameToHandler.Add("otherFunction", 5);
                 }
-                int tmp;
+                int handler;
                 // Function names not in the table are ignored without a log line.
-                if (stringToEnum.TryGetValue(funcName, out tmp))
+                if (funcNameToHandler.TryGetValue(funcName, out handler))
                 {
-                    switch (tmp)
+                    switch (handler)
                     {
                         case 0:
                             OnInit(result);
