@@ -58,7 +58,7 @@ public class Athena_BindCallBack : MonoBehaviour
         {
             Debug.Log(result);
             // Every special-call result is treated as price information for ShopManager.
-            Singleton<ShopManager>.singleton.RefreashProductPriceInfo(result);
+            Singleton<ShopManager>.singleton.RefreshProductPriceInfo(result);
         });
         AthenaSDK.getInstance().Init(new Athena_Callback(), name);
     }

@@ -151,7 +151,7 @@ public class Athena_Callback : ICallBackManager
             // as text.
             string cpOrderId = payData["productId"].ToString();
             string price = payData["amount"].ToString();
-            SuperSDKImpl.OnPaySuccesss(orderId, cpOrderId, price);
+            SuperSDKImpl.OnPaySuccess(orderId, cpOrderId, price);
         }
         else
         {
@@ -186,7 +186,7 @@ public class Athena_Callback : ICallBackManager
         Debug.Log("---------------Athena execptionCallBack ---------------------");
         Debug.Log("execption code:" + code);
         Debug.Log("execption msg:" + msg);
-        SuperSDKImpl.OnExection(code, msg);
+        SuperSDKImpl.OnException(code, msg);
     }
 
 }

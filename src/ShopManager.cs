@@ -24,7 +24,7 @@ public class ShopManager : Singleton<ShopManager>
     }
 
     // result is a JSON object of product id to price.
-    public void RefreashProductPriceInfo(string result)
+    public void RefreshProductPriceInfo(string result)
     {
         JsonData prices = JsonMapper.ToObject(result);
         foreach (string productId in prices.Keys)

@@ -40,7 +40,7 @@ public class SuperSDKImpl
         if (LogoutEvent != null) LogoutEvent();
     }
 
-    public static void OnPaySuccesss(string orderId, string cpOrderId, string price)
+    public static void OnPaySuccess(string orderId, string cpOrderId, string price)
     {
         if (PaySuccessEvent != null) PaySuccessEvent(orderId, cpOrderId, price);
     }
@@ -55,7 +55,7 @@ public class SuperSDKImpl
         if (CallSpecialEvent != null) CallSpecialEvent(result);
     }
 
-    public static void OnExection(int code, string msg)
+    public static void OnException(int code, string msg)
     {
         if (ExceptionEvent != null) ExceptionEvent(code, msg);
     }
